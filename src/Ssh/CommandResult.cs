@@ -1,0 +1,18 @@
+namespace EsxBiosTools.Ssh
+{
+    /// <summary>
+    /// Command result
+    /// </summary>
+    public class CommandResult
+    {
+        /// <summary>
+        /// Command output
+        /// </summary>
+        public string Output { get; set; }
+
+        /// <summary>
+        /// Error command output
+        /// </summary>
+        public string ErrorOutput { get; set; }
+    }
+}
