@@ -1,0 +1,71 @@
+using System;
+using System.IO;
+using Xunit;
+
+namespace EsxBiosTools.Tests
+{
+    /// <summary>
+    /// Runs the program against the ssh host stand-in (stubs/esxi-host.sh)
+    /// </summary>
+    public class ProgramTests
+    {
+        const string Overrides = "\"ConfigurationOverrides\": { \"OverrideRemoteOperations\": true, \"OverrideParameters\": PARAMETERS }, \"Parameters\": { \"VmxFileName\": \"mine.vmx\" }";
+
+        static (int Code, string Output, string Error) Run(string password, string operation, string commands, bool overrideParameters = false)
+        {
+            var file = Path.GetTempFileName();
+            File.WriteAllText(file, "{ " + Overrides.Replace("PARAMETERS", overrideParameters ? "true" : "false")
+                + ", \"RemoteOperations\": [ { \"Name\": \"Test\", \"CommandInfos\": [ " + commands + " ] } ] }");
+            var output = new StringWriter();
+            var error = new StringWriter();
+            Console.SetOut(output);
+            Console.SetError(error);
+            var code = Program.Main(new[] { "127.0.0.1", "esx", password, operation, file });
+            return (code, output.ToString(), error.ToString());
+        }
+
+        [Theory]
+        [InlineData(false, "vm.vmx")]
+        [InlineData(true, "mine.vmx")]
+        public void RunsOperationFromFileWithParameters(bool overrideParameters, string vmxFileName)
+        {
+            var result = Run("esx-secret", "Test",
+                "{ \"Command\": \"echo shown {VmxFileName}\", \"Explanation\": \"Showing\", \"ShowOutput\": true },"
+                + "{ \"Command\": \"echo hidden\", \"Explanation\": \"Hiding\", \"ShowOutput\": false }", overrideParameters);
+
+            Assert.Equal(0, result.Code);
+            Assert.Equal($"Showing\nshown {vmxFileName}\nHiding\n", result.Output);
+        }
+
+        [Fact]
+        public void ErrorOutputEndsOperation()
+        {
+            var result = Run("esx-secret", "Test",
+                "{ \"Command\": \"echo failed >&2\", \"Explanation\": \"Failing\", \"ShowOutput\": true },"
+                + "{ \"Command\": \"echo after\", \"Explanation\": \"After\", \"ShowOutput\": true }");
+
+            Assert.Equal(1, result.Code);
+            Assert.Equal("Failing\n", result.Output);
+            Assert.Contains("failed", result.Error);
+        }
+
+        [Fact]
+        public void WrongPasswordEndsWithClientError()
+        {
+            var result = Run("wrong", "Test", "{ \"Command\": \"echo ran\", \"Explanation\": \"Running\", \"ShowOutput\": true }");
+
+            Assert.Equal(1, result.Code);
+            Assert.Equal("Running\n", result.Output);
+            Assert.Contains("Permission denied", result.Error);
+        }
+
+        [Fact]
+        public void UnknownOperationListsOperations()
+        {
+            var result = Run("esx-secret", "Unknown", "");
+
+            Assert.Equal(1, result.Code);
+            Assert.Contains("Operations: Test", result.Output);
+        }
+    }
+}
