@@ -37,26 +37,18 @@ namespace EsxBiosTools.Tests
             Assert.Equal($"Showing\nshown {vmxFileName}\nHiding\n", result.Output);
         }
 
-        [Fact]
-        public void ErrorOutputEndsOperation()
+        [Theory]
+        [InlineData("esx-secret", "failed")]
+        [InlineData("wrong", "Permission denied")]
+        public void ErrorOutputEndsOperation(string password, string error)
         {
-            var result = Run("esx-secret", "Test",
+            var result = Run(password, "Test",
                 "{ \"Command\": \"echo failed >&2\", \"Explanation\": \"Failing\", \"ShowOutput\": true },"
                 + "{ \"Command\": \"echo after\", \"Explanation\": \"After\", \"ShowOutput\": true }");
 
             Assert.Equal(1, result.Code);
             Assert.Equal("Failing\n", result.Output);
-            Assert.Contains("failed", result.Error);
-        }
-
-        [Fact]
-        public void WrongPasswordEndsWithClientError()
-        {
-            var result = Run("wrong", "Test", "{ \"Command\": \"echo ran\", \"Explanation\": \"Running\", \"ShowOutput\": true }");
-
-            Assert.Equal(1, result.Code);
-            Assert.Equal("Running\n", result.Output);
-            Assert.Contains("Permission denied", result.Error);
+            Assert.Contains(error, result.Error);
         }
 
         [Fact]
