@@ -1,4 +1,8 @@
 using System;
+using System.IO;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
 using Renci.SshNet;
 
 namespace EsxBiosTools.Ssh
@@ -31,6 +35,23 @@ namespace EsxBiosTools.Ssh
             };
 
             _sshExec = new SshClient(kcInfo);
+            // Only a host whose key stands in ~/.ssh/known_hosts is trusted.
+            _sshExec.HostKeyReceived += (sender, e) => e.CanTrust = IsKnownHost(ipAddress, e.HostKey);
+        }
+
+        /// <summary>
+        /// Checks the host key against the plain and hashed entries of ~/.ssh/known_hosts
+        /// </summary>
+        /// <param name="host">host name or ip address</param>
+        /// <param name="hostKey">key the host sent</param>
+        /// <returns>true when an entry for the host holds that key</returns>
+        static bool IsKnownHost(string host, byte[] hostKey)
+        {
+            var file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".ssh", "known_hosts");
+            return File.Exists(file) && File.ReadLines(file).Select(l => l.Split(' ')).Any(f => f.Length > 2
+                && f[2] == Convert.ToBase64String(hostKey)
+                && (f[0].Split(',').Contains(host) || f[0].Split('|') is [ "", "1", var salt, var hash ]
+                    && Convert.ToBase64String(HMACSHA1.HashData(Convert.FromBase64String(salt), Encoding.ASCII.GetBytes(host))) == hash));
         }
 
         /// <summary>

@@ -38,13 +38,18 @@ namespace EsxBiosTools.Tests
         }
 
         [Theory]
-        [InlineData("esx-secret", "failed")]
-        [InlineData("wrong", "Permission denied")]
-        public void ErrorOutputEndsOperation(string password, string error)
+        [InlineData("esx-secret", "failed", true)]
+        [InlineData("wrong", "Permission denied", true)]
+        [InlineData("esx-secret", "Host key could not be verified", false)]
+        public void ErrorOutputEndsOperation(string password, string error, bool knownHost)
         {
+            var home = Environment.GetEnvironmentVariable("HOME");
+            if (!knownHost)
+                Environment.SetEnvironmentVariable("HOME", Directory.CreateTempSubdirectory().FullName);
             var result = Run(password, "Test",
                 "{ \"Command\": \"echo failed >&2\", \"Explanation\": \"Failing\", \"ShowOutput\": true },"
                 + "{ \"Command\": \"echo after\", \"Explanation\": \"After\", \"ShowOutput\": true }");
+            Environment.SetEnvironmentVariable("HOME", home);
 
             Assert.Equal(1, result.Code);
             Assert.Equal("Failing\n", result.Output);
