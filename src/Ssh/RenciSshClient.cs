@@ -79,14 +79,16 @@ namespace EsxBiosTools.Ssh
                 var sshCommand = _sshExec.RunCommand(command);
                 output = sshCommand.Result;
                 error = sshCommand.Error;
-                _sshExec.Disconnect();
-
             }
             catch (Exception e)
             {
                 // Any failure, including connection or authentication failure, is returned as
                 // error text rather than thrown; output stays empty in that case.
                 error = e.Message;
+            }
+            finally
+            {
+                _sshExec.Disconnect();
             }
 
             return new CommandResult { ErrorOutput = error, Output = output };
